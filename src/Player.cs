@@ -31,7 +31,7 @@ public class Player : MonoBehaviour
                 isGrounded = true;
                 // Cancels a pending ungrounding so ground touched again within 0.15 s keeps
                 // jumping possible.
-                StopCoroutine("waitThreeSeconds");
+                StopCoroutine("ungroundAfterExit");
             }
 
         }
@@ -61,7 +61,7 @@ public class Player : MonoBehaviour
             if (contacts[0].normal.y > 0)
             { // if normal vector is pointing up - player is touching ground
                 isGrounded = true;
-                StopCoroutine("waitThreeSeconds");
+                StopCoroutine("ungroundAfterExit");
             }
 
         }
@@ -71,7 +71,7 @@ public class Player : MonoBehaviour
     {
         if (other.gameObject.layer == 8)
         {
-            StartCoroutine("waitThreeSeconds"); // waits briefly and sets isGrounded to false
+            StartCoroutine("ungroundAfterExit"); // waits briefly and sets isGrounded to false
         }
     }
 
@@ -96,7 +96,7 @@ public class Player : MonoBehaviour
                 rb.AddForce(Vector2.up * 45f);// jump force
             }
             // Ends grounding 0.05 s after a jump so the ground check cannot allow a second jump.
-            StartCoroutine("waitOneSecond");
+            StartCoroutine("ungroundAfterJump");
 
         }
 
@@ -158,19 +158,13 @@ public class Player : MonoBehaviour
     }
 
 
-    /// <summary>
-    /// Despite the name, the delay is 0.15 seconds.
-    /// </summary>
-    IEnumerator waitThreeSeconds() // waits 0.15 seconds and sets isGrounded to false
+    IEnumerator ungroundAfterExit() // waits 0.15 seconds and sets isGrounded to false
     {
         yield return new WaitForSeconds(0.15f);
         isGrounded = false;
     }
 
-    /// <summary>
-    /// Despite the name, the delay is 0.05 seconds.
-    /// </summary>
-    IEnumerator waitOneSecond() // waits 0.05 seconds and sets isGrounded to false
+    IEnumerator ungroundAfterJump() // waits 0.05 seconds and sets isGrounded to false
     {
         yield return new WaitForSeconds(0.05f);
         isGrounded = false;

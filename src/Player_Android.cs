@@ -38,7 +38,7 @@ public class Player_Android : MonoBehaviour
                 isGrounded = true;
                 // Cancels a pending ungrounding started by leaving ground, so touching ground
                 // again within 0.15 s keeps jumping possible.
-                StopCoroutine("waitThreeSeconds");
+                StopCoroutine("ungroundAfterExit");
             }
 
         }
@@ -70,7 +70,7 @@ public class Player_Android : MonoBehaviour
             if (contacts[0].normal.y > 0)
             { // if normal vector is pointing up - player is touching ground
                 isGrounded = true;
-                StopCoroutine("waitThreeSeconds");
+                StopCoroutine("ungroundAfterExit");
             }
 
         }
@@ -82,7 +82,7 @@ public class Player_Android : MonoBehaviour
         {
             // A short grace period lets a jump still register just after rolling off an edge or
             // over bumps.
-            StartCoroutine("waitThreeSeconds"); // waits briefly and sets isGrounded to false
+            StartCoroutine("ungroundAfterExit"); // waits briefly and sets isGrounded to false
         }
     }
 
@@ -109,7 +109,7 @@ public class Player_Android : MonoBehaviour
             rb.AddForce(Vector2.up * 48.5f);// jump force
             // Clears isGrounded soon after the jump so a held button cannot jump again before
             // leaving the ground.
-            StartCoroutine("waitOneSecond");
+            StartCoroutine("ungroundAfterJump");
         }
 
         if (isGrounded)
@@ -126,13 +126,13 @@ public class Player_Android : MonoBehaviour
     }
 
 
-    IEnumerator waitThreeSeconds() // waits 0.15 seconds and sets isGrounded to false
+    IEnumerator ungroundAfterExit() // waits 0.15 seconds and sets isGrounded to false
     {
         yield return new WaitForSeconds(0.15f);
         isGrounded = false;
     }
 
-    IEnumerator waitOneSecond() // waits 0.05 seconds and sets isGrounded to false
+    IEnumerator ungroundAfterJump() // waits 0.05 seconds and sets isGrounded to false
     {
         yield return new WaitForSeconds(0.05f);
         isGrounded = false;
